@@ -9,6 +9,8 @@ namespace ELRITEC.Core
     {
         Fatal,
         Critical,
+        Error,
+        Warning,
         Information
     };
 
@@ -21,7 +23,15 @@ namespace ELRITEC.Core
         /// <summary>
         /// Event level
         /// </summary>
-        Event
+        Event,
+        /// <summary>
+        /// Normal level
+        /// </summary>
+        Normal,
+        /// <summary>
+        /// Not logged
+        /// </summary>
+        None
     };
 
     /// <summary>

@@ -23,7 +23,7 @@ namespace ELRITEC.BusinessLogic.Comparators
         /// </summary>
         public CategoryComparer()
         {
-            this.sortFactor = SortFactor.Asc;
+            this.sortFactor = SortFactor.ASC;
             this.orderBy = OrderBy.Name;
             ToMakeHelpers(); 
         }
@@ -103,7 +103,7 @@ namespace ELRITEC.BusinessLogic.Comparators
             }
 
             // Desc only negates the result, so one set of rules serves both directions.
-            if (this.sortFactor == SortFactor.Desc)
+            if (this.sortFactor == SortFactor.DESC)
                 result *= -1;
 
             return result;

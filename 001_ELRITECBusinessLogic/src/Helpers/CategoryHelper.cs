@@ -67,11 +67,11 @@ using ELRITEC.DataAccess.Providers;
             // Checks run in this order, so a category with both sites and children reports only
             // the sites error.
             if (hasSites(item))
-                throw new ELRITEC.Core.ELRITECException(SeverityLevel.Warning, LogLevel.Normal, "You cannot delete a category that has sites", ErrType.UnPublishSites);
+                throw new ELRITEC.Core.ELRITECException(SeverityLevel.Warning, LogLevel.Normal, "You cannot delete a category that has sites", ErrType.DeleteCategoryHasSites);
             if (hasChilds(item))
-                throw new ELRITEC.Core.ELRITECException(SeverityLevel.Warning, LogLevel.Normal, "You cannot delete a category that is parent", ErrType.Haschilds);
+                throw new ELRITEC.Core.ELRITECException(SeverityLevel.Warning, LogLevel.Normal, "You cannot delete a category that is parent", ErrType.DeleteCategoryHasChilds);
             if (isRoot(item))
-                throw new ELRITEC.Core.ELRITECException(SeverityLevel.Warning, LogLevel.Normal, "You cannot delete a category that is a root category", ErrType.isRoot);
+                throw new ELRITEC.Core.ELRITECException(SeverityLevel.Warning, LogLevel.Normal, "You cannot delete a category that is a root category", ErrType.DeleteCategoryIsRoot);
 
             ProxyProvider.DeleteCategory(item);
 
@@ -84,10 +84,11 @@ using ELRITEC.DataAccess.Providers;
         public override List<Category> GetAll()
         {
             
-            string RootPath = Utils.StorageLocationMapPath() + "Categories/";
+            string RootPath = ELRITECHelper.StorageLocationMapPath() + "Categories/";
             List<Category> FoldersList = new List<Category>();
             // Every call rereads the folder, so each lookup below costs a full scan. Each file
             // name must parse as a Guid, or new Guid throws FormatException.
+            Directory.CreateDirectory(RootPath);
             string[] CategoriesPathDirectories = Directory.GetFiles(RootPath, "*.xml", SearchOption.TopDirectoryOnly);
             foreach (string CategoryPathDirectory in CategoriesPathDirectories)
             {
@@ -411,7 +412,7 @@ using ELRITEC.DataAccess.Providers;
             catch
             {
  
-                throw new ELRITECException(ELRITEC.Core.SeverityLevel.CriticalError, ELRITEC.Core.LogLevel.Normal, "Not found a root category", ELRITEC.Core.ErrType.ExistRootCategory);
+                throw new ELRITECException(ELRITEC.Core.SeverityLevel.Critical, ELRITEC.Core.LogLevel.Normal, "Not found a root category", ELRITEC.Core.ErrType.NotFoundRootCategory);
             }
         }
         #endregion

@@ -36,7 +36,7 @@ namespace ELRITEC.BusinessLogic.Helpers
                 ProxyProvider.InsertSite(item);
             }
             else
-                throw new ELRITECException(SeverityLevel.Error, LogLevel.None, "This site is already on the category");
+                throw new ELRITECException(SeverityLevel.Error, LogLevel.None, "This site is already on the category", ErrType.InsertASite);
         }
 
         public override void Update(Site item)
@@ -69,8 +69,9 @@ namespace ELRITEC.BusinessLogic.Helpers
             // One file per site: a top-level "<guid>.xml" yields the site with that id. A file
             // whose name does not parse as a Guid makes new Guid throw. An empty folder gives an
             // empty list.
-            string location = Utils.StorageLocationMapPath() + "Sites/";
+            string location = ELRITECHelper.StorageLocationMapPath() + "Sites/";
             List<Site> lsites=new List<Site>();
+            Directory.CreateDirectory(location);
             foreach (string file in Directory.GetFiles(location, "*.xml", SearchOption.TopDirectoryOnly))
             {
                 FileInfo fi = new FileInfo(file);
@@ -160,21 +161,21 @@ namespace ELRITEC.BusinessLogic.Helpers
             switch (field)
             {
                 case "date":
-                    if (sortFactor == SortFactor.Desc)
+                    if (sortFactor == SortFactor.DESC)
                         sort = GetAll().OrderByDescending(t => t.DateCreated).ToList();
                     else
                         sort = GetAll().OrderBy(t => t.DateCreated).ToList();
                     break;
 
                 case "name":
-                    if (sortFactor == SortFactor.Desc)
+                    if (sortFactor == SortFactor.DESC)
                         sort = GetAll().OrderByDescending(t => t.Name).ToList();
                     else
                         sort = GetAll().OrderBy(t => t.Name).ToList();
                     break;
 
                 case "url":
-                    if (sortFactor == SortFactor.Desc)
+                    if (sortFactor == SortFactor.DESC)
                         sort = GetAll().OrderByDescending(t => t.URL).ToList();
                     else
                         sort = GetAll().OrderBy(t => t.URL).ToList();
@@ -183,7 +184,7 @@ namespace ELRITEC.BusinessLogic.Helpers
                 case "category":
                     // Only the first category is used. Every site must have at least one category,
                     // or indexing throws ArgumentOutOfRangeException.
-                    if (sortFactor == SortFactor.Desc)
+                    if (sortFactor == SortFactor.DESC)
                         sort = GetAll().OrderByDescending(a => a.Categories[0].Name).ToList();
                     else
                         sort = GetAll().OrderBy(a => a.Categories[0].Name).ToList();
