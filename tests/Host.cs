@@ -16,6 +16,7 @@ namespace ELRITEC.Tests
     {
         #region Private Fields
 
+        private static readonly string _source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site");
         private static readonly string _site = Path.Combine(Path.GetTempPath(), "elritec-tests-" + Guid.NewGuid().ToString("N"));
         private static readonly Lazy<Host> _host = new Lazy<Host>(Create);
 
@@ -23,9 +24,8 @@ namespace ELRITEC.Tests
 
         private static Host Create()
         {
-            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site");
             Directory.CreateDirectory(Path.Combine(_site, "bin"));
-            File.Copy(Path.Combine(source, "web.config"), Path.Combine(_site, "web.config"));
+            File.Copy(Path.Combine(_source, "web.config"), Path.Combine(_site, "web.config"));
             foreach (string dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
                 File.Copy(dll, Path.Combine(_site, "bin", Path.GetFileName(dll)));
             return (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", _site);
@@ -41,7 +41,7 @@ namespace ELRITEC.Tests
             if (Directory.Exists(storage))
                 Directory.Delete(storage, true);
             Directory.CreateDirectory(storage);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site", "App_Data", "settings.xml"), Path.Combine(storage, "settings.xml"));
+            File.Copy(Path.Combine(_source, "App_Data", "settings.xml"), Path.Combine(storage, "settings.xml"));
             _host.Value.Invoke(action);
         }
 

@@ -23,9 +23,10 @@ namespace ELRITEC.DataAccess.Providers
         public override Hashtable GetSettings()
         {
             Hashtable settings = new Hashtable();
-            if (File.Exists(FilePath))
+            string file = FilePath;
+            if (File.Exists(file))
             {
-                foreach (XElement setting in XDocument.Load(FilePath).Root.Elements())
+                foreach (XElement setting in XDocument.Load(file).Root.Elements())
                     settings[setting.Name.LocalName] = setting.Value;
             }
             return settings;
