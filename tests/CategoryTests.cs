@@ -43,9 +43,12 @@ namespace ELRITEC.Tests
                 Category news = Make.Category("News", Guid.Empty, true);
                 Category local = Make.Category("Local", news.Id, true);
                 Category empty = Make.Category("Empty", Guid.Empty, true);
+                Category pending = Make.Category("Pending", Guid.Empty, true);
                 Make.Site("paper", "http://paper.example", local, true, 0);
+                Make.Site("blog", "http://blog.example", pending, false, 0);
 
                 Assert.Equal(ErrType.DeleteCategoryHasSites, Assert.Throws<ELRITECException>(() => helper.Delete(local)).ErrorType);
+                Assert.Equal(ErrType.DeleteCategoryHasSites, Assert.Throws<ELRITECException>(() => helper.Delete(pending)).ErrorType);
                 Assert.Equal(ErrType.DeleteCategoryHasChilds, Assert.Throws<ELRITECException>(() => helper.Delete(news)).ErrorType);
                 Assert.Equal(ErrType.DeleteCategoryIsRoot, Assert.Throws<ELRITECException>(() => helper.Delete(root)).ErrorType);
                 helper.Delete(empty);
@@ -111,13 +114,14 @@ namespace ELRITEC.Tests
                 Category news = Make.Category("News", root.Id, true);
                 Category archive = Make.Category("Archive", root.Id, false);
                 Category local = Make.Category("Local", news.Id, true);
+                Category street = Make.Category("Street", local.Id, true);
 
                 Dictionary<Guid, string> all = ELRITECHelper.GetCbItems(false, true);
-                Assert.Equal(4, all.Count);
+                Assert.Equal(5, all.Count);
                 Assert.Equal("Home > ", all[root.Id]);
-                Assert.Equal("News > Local > ", all[local.Id]);
-                Assert.Equal(new[] { news.Id, local.Id, archive.Id }.OrderBy(g => g), ELRITECHelper.GetCbItems(false, false).Keys.OrderBy(g => g));
-                Assert.Equal(new[] { news.Id, local.Id }.OrderBy(g => g), ELRITECHelper.GetCbItems(true, false).Keys.OrderBy(g => g));
+                Assert.Equal("News > Local > Street > ", all[street.Id]);
+                Assert.Equal(new[] { root.Id, news.Id, local.Id, street.Id, archive.Id }.OrderBy(g => g), ELRITECHelper.GetCbItems(false, false).Keys.OrderBy(g => g));
+                Assert.Equal(new[] { news.Id, local.Id, street.Id }.OrderBy(g => g), ELRITECHelper.GetCbItems(true, false).Keys.OrderBy(g => g));
                 Assert.Equal(new[] { root.Id, archive.Id }.OrderBy(g => g), ELRITECHelper.GetCbItems(false, true, news.Id.ToString()).Keys.OrderBy(g => g));
             });
         }
@@ -139,6 +143,9 @@ namespace ELRITEC.Tests
                 Assert.True(new CategoryComparer(SortFactor.ASC, OrderBy.ParentName).Compare(alpha, beta) < 0);
                 Assert.Equal(new[] { "Zeta", "Alpha", "Beta" }, new CategoryHelper().GetAllOrderByParent(SortFactor.ASC, true).Select(c => c.Name));
                 Assert.Equal(new[] { "Beta", "Alpha", "Zeta" }, new CategoryHelper().GetAllOrderByParent(SortFactor.DESC, true).Select(c => c.Name));
+                List<Category> mixed = new List<Category> { zeta, arts, alpha, books, beta };
+                mixed.Sort(new CategoryComparer(SortFactor.ASC, OrderBy.ParentName));
+                Assert.Equal(new[] { "Arts", "Books", "Zeta", "Alpha", "Beta" }, mixed.Select(c => c.Name));
             });
         }
 

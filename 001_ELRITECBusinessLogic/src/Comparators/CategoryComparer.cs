@@ -71,8 +71,8 @@ namespace ELRITEC.BusinessLogic.Comparators
 
             if (this.orderBy == OrderBy.ParentName)
             {
-                // A category whose ParentId is the empty Guid has no parent. Such a category
-                // compares equal to any other category, so its place in a sort is not defined.
+                // A category whose ParentId is the empty Guid has no parent. Such categories come
+                // before those with a parent, and are ordered by their own names.
                 Guid empty = new Guid("00000000-0000-0000-0000-000000000000");
                 if (x.ParentId != empty && y.ParentId != empty)
                 {
@@ -90,7 +90,10 @@ namespace ELRITEC.BusinessLogic.Comparators
                 }
                 else
                 {
-                    result = 0;
+                    if (x.ParentId == y.ParentId)
+                        result = x.Name.CompareTo(y.Name);
+                    else
+                        result = x.ParentId == empty ? -1 : 1;
                 }
             }
             else

@@ -160,7 +160,7 @@ using ELRITEC.DataAccess.Providers;
         {
             using (SiteHelper sh = new SiteHelper())
             {
-                List<Site> list = sh.GetSitesByCategory(category);
+                List<Site> list = sh.GetAllSitesByCategory(category);
                 if (list == null || list.Count < 1)
                     return false;
                 else
@@ -348,7 +348,7 @@ using ELRITEC.DataAccess.Providers;
             string ElementTree = "";
             bool addelement = true;
 
-            if (category1.Enable && category1.AllowSites && onlyEnabledCategories)
+            if ((category1.Enable && category1.AllowSites) || !onlyEnabledCategories)
                 addelement=true;
             else
                 addelement= false;
@@ -375,8 +375,8 @@ using ELRITEC.DataAccess.Providers;
 
             foreach (Category category2 in list)
             {
-                // Skips the category being edited and its direct children, but the recursion below
-                // still walks their descendants.
+                // Skips the category being edited with all its descendants, so none of them can be
+                // offered as its parent.
                 bool skip = !string.IsNullOrEmpty(currentId) && (category2.Id.ToString() == currentId || category2.ParentId.ToString() == currentId);
 
                 if (!skip)
@@ -390,9 +390,9 @@ using ELRITEC.DataAccess.Providers;
                     }
                     else
                         o.Add(ElementTree + "|" + category2.Id.ToString());
-                }
 
-                GetCategoriesPathTree(ref o, ElementTree, category2.Id, onlyEnabledCategories, addRoot,currentId);
+                    GetCategoriesPathTree(ref o, ElementTree, category2.Id, onlyEnabledCategories, addRoot,currentId);
+                }
             }
         }
         #endregion
