@@ -7,7 +7,7 @@ site=$(pwd)
 port=${PORT:-8080}
 fastcgi=${FASTCGI_PORT:-9000}
 
-dotnet build ../001_ELRITECBusinessLogic -o bin
+dotnet build ../ELRITEC.BusinessLogic -o bin
 dotnet build ../stubs -o bin
 
 run=$(mktemp -d)
