@@ -335,63 +335,63 @@ using ELRITEC.DataAccess.Providers;
         #region Tree
 
         /// <summary>
-        /// Recursively appends "name path &gt; |id" entries for parentId's subtree; with i empty, a
+        /// Recursively appends "name path &gt; |id" entries for parentId's subtree; with path empty, a
         /// child gets "News &gt; |id" and its child "News &gt; Local &gt; |id". parentId must match
-        /// an existing category, or category1 is null and the Enable check throws.
+        /// an existing category, or parent is null and the Enable check throws.
         /// </summary>
-        public void GetCategoriesPathTree(ref System.Collections.ArrayList o, string i, Guid parentId,bool onlyEnabledCategories,bool addRoot,string currentId)
+        public void GetCategoriesPathTree(ref System.Collections.ArrayList pathTree, string path, Guid parentId,bool onlyEnabledCategories,bool addRoot,string currentId)
         {
             List<Category> list = GetCategoriesByParentId(parentId);
             Category root = ELRITECHelper.GetRootCategory(); 
-            Category category1 = GetCategoryByID(parentId);
+            Category parent = GetCategoryByID(parentId);
 
             string ElementTree = "";
             bool addelement = true;
 
-            if ((category1.Enable && category1.AllowSites) || !onlyEnabledCategories)
+            if ((parent.Enable && parent.AllowSites) || !onlyEnabledCategories)
                 addelement=true;
             else
                 addelement= false;
 
-            if(addRoot && root.Id == category1.Id)
+            if(addRoot && root.Id == parent.Id)
                 addelement=true;
 
             // With addRoot false, the root is also left out when it is disabled.
-            if (!addRoot && root.Id == category1.Id && !category1.Enable)
+            if (!addRoot && root.Id == parent.Id && !parent.Enable)
                 addelement= false;
 
-            if (string.IsNullOrEmpty(currentId) || (!string.IsNullOrEmpty(currentId) && currentId != category1.Id.ToString()))
+            if (string.IsNullOrEmpty(currentId) || (!string.IsNullOrEmpty(currentId) && currentId != parent.Id.ToString()))
             {
                 if (addelement)
                 {
                     // The parent's own entry is added only when the list is still empty, so only
                     // the top call of the recursion can add it.
-                    if (o.Count == 0)
+                    if (pathTree.Count == 0)
                     {
-                        o.Add(i + category1.Name + " > |" + category1.Id.ToString());
+                        pathTree.Add(path + parent.Name + " > |" + parent.Id.ToString());
                     }
                 }
             }
 
-            foreach (Category category2 in list)
+            foreach (Category child in list)
             {
                 // Skips the category being edited with all its descendants, so none of them can be
                 // offered as its parent.
-                bool skip = !string.IsNullOrEmpty(currentId) && (category2.Id.ToString() == currentId || category2.ParentId.ToString() == currentId);
+                bool skip = !string.IsNullOrEmpty(currentId) && (child.Id.ToString() == currentId || child.ParentId.ToString() == currentId);
 
                 if (!skip)
                 {
-                    ElementTree = i + category2.Name + " > ";
+                    ElementTree = path + child.Name + " > ";
 
                     if (onlyEnabledCategories)
                     {
-                        if (category2.Enable && category2.AllowSites )
-                            o.Add(ElementTree + "|" + category2.Id.ToString());
+                        if (child.Enable && child.AllowSites )
+                            pathTree.Add(ElementTree + "|" + child.Id.ToString());
                     }
                     else
-                        o.Add(ElementTree + "|" + category2.Id.ToString());
+                        pathTree.Add(ElementTree + "|" + child.Id.ToString());
 
-                    GetCategoriesPathTree(ref o, ElementTree, category2.Id, onlyEnabledCategories, addRoot,currentId);
+                    GetCategoriesPathTree(ref pathTree, ElementTree, child.Id, onlyEnabledCategories, addRoot,currentId);
                 }
             }
         }

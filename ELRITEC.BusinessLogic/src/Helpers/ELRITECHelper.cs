@@ -178,8 +178,8 @@ namespace ELRITEC.BusinessLogic.Helpers
             while (allItems.MoveNext()) //document every item in the Item List
             {
                 //Format "pathTree|GuidCategory
-                string[] items1 = ((string)allItems.Current).Split('|');
-                items.Add(new Guid(items1[1]), items1[0]);
+                string[] parts = ((string)allItems.Current).Split('|');
+                items.Add(new Guid(parts[1]), parts[0]);
             }
             return items;
         }
