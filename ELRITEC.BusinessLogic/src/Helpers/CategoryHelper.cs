@@ -84,21 +84,21 @@ using ELRITEC.DataAccess.Providers;
         public override List<Category> GetAll()
         {
             
-            string RootPath = ELRITECHelper.StorageLocationMapPath() + "Categories/";
-            List<Category> FoldersList = new List<Category>();
+            string location = ELRITECHelper.StorageLocationMapPath() + "Categories/";
+            List<Category> categories = new List<Category>();
             // Every call rereads the folder, so each lookup below costs a full scan. Each file
             // name must parse as a Guid, or new Guid throws FormatException.
-            Directory.CreateDirectory(RootPath);
-            string[] CategoriesPathDirectories = Directory.GetFiles(RootPath, "*.xml", SearchOption.TopDirectoryOnly);
-            foreach (string CategoryPathDirectory in CategoriesPathDirectories)
+            Directory.CreateDirectory(location);
+            string[] categoryFiles = Directory.GetFiles(location, "*.xml", SearchOption.TopDirectoryOnly);
+            foreach (string categoryFile in categoryFiles)
             {
-                FileInfo fileInfo = new FileInfo(CategoryPathDirectory);
-                string path = fileInfo.Name.Replace(".xml", string.Empty); ;
-                Category folder = base.Load(new Guid(path));
-                FoldersList.Add(folder);
+                FileInfo fileInfo = new FileInfo(categoryFile);
+                string id = fileInfo.Name.Replace(".xml", string.Empty);
+                Category category = base.Load(new Guid(id));
+                categories.Add(category);
             }
 
-            return FoldersList;
+            return categories;
 
             
         }
