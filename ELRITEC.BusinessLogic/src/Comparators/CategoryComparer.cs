@@ -73,8 +73,7 @@ namespace ELRITEC.BusinessLogic.Comparators
             {
                 // A category whose ParentId is the empty Guid has no parent. Such categories come
                 // before those with a parent, and are ordered by their own names.
-                Guid empty = new Guid("00000000-0000-0000-0000-000000000000");
-                if (x.ParentId != empty && y.ParentId != empty)
+                if (x.ParentId != Guid.Empty && y.ParentId != Guid.Empty)
                 {
                     // Both parents are loaded again on every comparison, so one sort of n
                     // categories does roughly 2·n·log n loads.
@@ -93,7 +92,7 @@ namespace ELRITEC.BusinessLogic.Comparators
                     if (x.ParentId == y.ParentId)
                         result = x.Name.CompareTo(y.Name);
                     else
-                        result = x.ParentId == empty ? -1 : 1;
+                        result = x.ParentId == Guid.Empty ? -1 : 1;
                 }
             }
             else
