@@ -105,7 +105,7 @@ using ELRITEC.DataAccess.Providers;
 
         public List<Category> GetAll(bool allowSites)
         {
-            List<Category> l = new List<Category>();
+            List<Category> l;
             if (allowSites)
                 l = this.CategoriesAllowSites;
             else
@@ -297,7 +297,7 @@ using ELRITEC.DataAccess.Providers;
 
             ELRITECHelper.SetRootCategory(category);
 
-            return (category);
+            return category;
         }
         #endregion
 
@@ -319,7 +319,7 @@ using ELRITEC.DataAccess.Providers;
         public List<Category> GetAllOrderByParent(SortFactor sortType,bool allow)
         {
             CategoryComparer comparer = new CategoryComparer(sortType, OrderBy.ParentName);
-            List<Category> l = new List<Category>(); ;
+            List<Category> l;
 
             // With allow true, the filtered list is sorted. Enable is not checked here.
             if (allow)

@@ -119,12 +119,12 @@ namespace ELRITEC.BusinessLogic.Helpers
                 {
                     // A missing root is created on first request. Other ELRITECException kinds leave
                     // c null, and other exception types propagate.
-                    return c = h.GetRootCategory();
+                    return h.GetRootCategory();
                 }
                 catch (ELRITECException ex)
                 {
                     if (ex.ErrorType == ErrType.NotFoundRootCategory)
-                        return c = h.CreateRootCategory();
+                        return h.CreateRootCategory();
                 }
             }
 

@@ -92,16 +92,14 @@ namespace ELRITEC.BusinessLogic.Helpers
         /// <returns></returns>
         public List<Site> GetTopAndOrderByDate(int iTop)
         {
-            List<Site> _sites = GetAll();
             // Newest first. Take returns fewer items when fewer exist, and none when iTop is zero
             // or negative.
-            return _sites.OrderByDescending(t => t.DateCreated).Take(iTop).ToList();
+            return GetAll().OrderByDescending(t => t.DateCreated).Take(iTop).ToList();
         }
 
         public List<Site> GetAllOrderByDate()
         {
-            List<Site> _sites = GetAll();
-            return _sites.OrderByDescending(t => t.DateCreated).ToList(); ;
+            return GetAll().OrderByDescending(t => t.DateCreated).ToList();
         }
 
         /// <summary>
@@ -153,7 +151,6 @@ namespace ELRITEC.BusinessLogic.Helpers
         /// <returns></returns>
         public List<Site> GetAllOrderBy(string field, SortFactor sortFactor)
         {
-            List<Site> _Sites = GetAll();
             List<Site> sort = new List<Site>();
            
             // Field names are exact lowercase: "date", "name", "url", "category". Any other value
@@ -291,8 +288,7 @@ namespace ELRITEC.BusinessLogic.Helpers
             // An item with no categories always passes.
             foreach (Category c in item.Categories)
             {
-                List<Site> _sites = GetAllSitesByCategory(c);
-                foreach (Site s in _sites)
+                foreach (Site s in GetAllSitesByCategory(c))
                 {
                     if (s.URL.ToUpper() == item.URL.ToUpper())
                         return false;
@@ -315,7 +311,7 @@ namespace ELRITEC.BusinessLogic.Helpers
             {
                 float sum = site.Raters * site.Score;
                 sum += rating;
-                site.Score = (float)(sum / (site.Raters + 1));
+                site.Score = sum / (site.Raters + 1);
 
                 site.Raters += 1;
             }
@@ -323,7 +319,7 @@ namespace ELRITEC.BusinessLogic.Helpers
             {
                 // The first rating sets the score directly.
                 site.Raters = 1;
-                site.Score=(float)rating;
+                site.Score=rating;
             }
 
             // Persisting goes through Update, which raises OnSaving again.

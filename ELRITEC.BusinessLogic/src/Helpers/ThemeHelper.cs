@@ -30,9 +30,7 @@ namespace ELRITEC.BusinessLogic.Helpers
         {
             // The "Theme" setting must exist, because Hashtable returns null for a missing key.
             // The name is HTML-encoded so it can be written into markup and paths.
-            string ret = context.Server.HtmlEncode(settinghl.GetAll()["Theme"].ToString());
-            
-            return ret;
+            return context.Server.HtmlEncode(settinghl.GetAll()["Theme"].ToString());
         }
 
         public string GetThemePath()

@@ -17,16 +17,10 @@ namespace ELRITEC.Core.Base
         /// </summary>
         public TYPE Load(Guid id)
         {
-            // This new instance is overwritten by the provider result below, so TYPE needs a
-            // parameterless constructor only to satisfy this line.
-            TYPE item = new TYPE();
-
             // A fresh PTYPE is created on every call rather than using this instance, so any state
             // held by the current helper is not used.
             PTYPE provider = new PTYPE();
-            item = provider.Select(id);
-
-            return item;
+            return provider.Select(id);
         }
 
         /// <summary>
@@ -60,13 +54,10 @@ namespace ELRITEC.Core.Base
         /// </summary>
         public List<TYPE> GetTop(int iTop)
         {
-            List<TYPE> allItems = default(List<TYPE>);
             PTYPE provider = new PTYPE();
-            allItems = provider.GetAll();
             // OfType drops null entries, so for 5 items with one null and iTop 10 the result holds
             // 4.
-            List<TYPE> items = (List<TYPE>)allItems.OfType<TYPE>().Select<TYPE, TYPE>((t) => t).Take<TYPE>(iTop).ToList();
-            return items;
+            return provider.GetAll().OfType<TYPE>().Take(iTop).ToList();
         }
     }
 }
