@@ -112,13 +112,12 @@ namespace ELRITEC.BusinessLogic.Helpers
         /// <returns></returns>
         public static Category GetRootCategory()
         {
-            Category c = null;
             using (CategoryHelper h = new CategoryHelper())
             {
                 try
                 {
-                    // A missing root is created on first request. Other ELRITECException kinds leave
-                    // c null, and other exception types propagate.
+                    // A missing root is created on first request. Other ELRITECException kinds give
+                    // null, and other exception types propagate.
                     return h.GetRootCategory();
                 }
                 catch (ELRITECException ex)
@@ -128,7 +127,7 @@ namespace ELRITEC.BusinessLogic.Helpers
                 }
             }
 
-            return c;
+            return null;
         }
 
         /// <summary>
